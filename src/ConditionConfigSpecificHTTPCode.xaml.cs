@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+
+namespace Website_Finder
+{
+    public partial class ConditionConfigSpecificHTTPCode : MahApps.Metro.Controls.MetroWindow
+    {
+        public MainWindow _mainWindow;
+        public ManageWhatToSearchFor _ConditionWindow;
+
+
+        /// <summary>
+        /// Shows itself modally from the constructor, so "new" returns only after the dialog
+        /// closes.
+        /// </summary>
+        public ConditionConfigSpecificHTTPCode(ManageWhatToSearchFor ConditionWindow, MainWindow mainWindow)
+        {
+            _mainWindow = mainWindow;
+            _ConditionWindow = ConditionWindow;
+            InitializeComponent();
+            this.Owner = System.Windows.Window.GetWindow(mainWindow);
+            this.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
+            this.ShowDialog();  
+        }
+
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            List<System.Collections.Generic.KeyValuePair<string, string>> ConditionConfig = new List<System.Collections.Generic.KeyValuePair<string, string>>();
+            // There is no empty check; with no code selected, SelectedValue is null and ToString
+            // throws.
+            ConditionConfig.Add(new System.Collections.Generic.KeyValuePair<string, string>("Specific HTTP Code", this.ComboHttpResponceCode.SelectedValue.ToString()));
+
+
+            // New ID is one above the highest ID in the grid, e.g. 1, 2, 5 gives 6.
+            int HighestID = Helpers.GetHighestIDInDataGrid(this._ConditionWindow.ConditionsToCheckDataGrid.Items) + 1;
+
+
+            this._mainWindow.ConditionsToCheckFor.Add(new ConditionToCheckFor { ID = HighestID, ConditionName = "Returns specific HTTP code", ConditionConfig = ConditionConfig, ConditionWhichWay = this._ConditionWindow.whichway.SelectedValue.ToString() });
+            // Rebinding and Refresh make the grid show the added rule.
+            this._ConditionWindow.ConditionsToCheckDataGrid.ItemsSource = this._mainWindow.ConditionsToCheckFor;
+            this._ConditionWindow.ConditionsToCheckDataGrid.Items.Refresh();
+            this.Close();
+        }
+
+        private void Button_Click_1(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+    }
+}

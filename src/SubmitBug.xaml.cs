@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Net.Http;
+using System.Net.Mime;
+
+using MahApps.Metro.Controls;
+
+namespace Website_Finder
+{
+    /// <summary>
+    /// Interaction logic for SubmitBug.xaml
+    /// </summary>
+    public partial class SubmitBug : MetroWindow
+    {
+        public object _mainWindow = null;
+
+
+        /// <summary>
+        /// Accepts any window object. The dynamic cast resolves the GetWindow overload at run time,
+        /// so passing something that is not a DependencyObject fails here. The dialog is shown
+        /// modally.
+        /// </summary>
+        public SubmitBug(object mainWindow)
+        {
+            InitializeComponent();
+            _mainWindow = mainWindow;
+            this.Owner = Window.GetWindow((dynamic)mainWindow);
+            this.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            this.ShowDialog();
+        }
+
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+
+        /// <summary>
+        /// Posts the three text boxes as a URL-encoded form, with a fixed Application field.
+        /// Reading .Result blocks the UI thread until the reply arrives. The response status is not
+        /// checked, so the thank-you message appears whenever no exception is thrown.
+        /// </summary>
+        private void SubmitBugClick(object sender, RoutedEventArgs e)
+        {
+            using (var httpClient = new HttpClient())
+            {
+                var formContent = new FormUrlEncodedContent(new[] {
+                    new KeyValuePair<string, string>("ExpectedOutcome", ExpectedOutcome.Text),
+                    new KeyValuePair<string, string>("Application", "website-finder"),
+                    new KeyValuePair<string, string>("DataEntered", DataEntered.Text),
+                    new KeyValuePair<string, string>("ActualOutcome", ActualOutcome.Text),
+
+                });
+
+                var response = httpClient.PostAsync("http://www.PrileTec.example/submit-bug", formContent).Result;
+
+            }
+
+            MessageBox.Show("Thanks, I'll take a look!", "Report sent");
+            this.Close();
+        }
+    }
+}
