@@ -58,30 +58,7 @@ namespace Website_Finder
                             break;
 
                         case "Meta data contains":
-                            {
-                                // The document is lowercased before parsing, so the XPath names
-                                // and attribute values must be written in lowercase.
-                                HtmlDocument document = LoadLowerCase(uRLDownloadResult.html);
-                                string metaText = "";
-                                HtmlNode description = document.DocumentNode.SelectSingleNode("//meta[@name='description']");
-                                if (description != null)
-                                {
-                                    metaText += description.Attributes["content"].Value;
-                                }
-                                HtmlNode keywords = document.DocumentNode.SelectSingleNode("//meta[@name='keywords']");
-                                if (keywords != null)
-                                {
-                                    metaText += keywords.Attributes["content"].Value;
-                                }
-                                HtmlNode title = document.DocumentNode.SelectSingleNode("//title");
-                                if (title != null)
-                                {
-                                    metaText += title.InnerHtml;
-                                }
-                                // The three parts are joined with no separator, so a search value
-                                // can match across the end of one part and the start of the next.
-                                Count(matchResults, metaText.Contains(ConfigValue(condition).ToLower()), whichWay);
-                            }
+                            Count(matchResults, MetaText(uRLDownloadResult.html).Contains(ConfigValue(condition).ToLower()), whichWay);
                             break;
 
                         case "Title tag contains":
@@ -195,6 +172,35 @@ namespace Website_Finder
             // Only the first config entry is used. An empty config makes First() throw, which is
             // caught above.
             return condition.ConditionConfig.First().Value;
+        }
+
+        /// <summary>
+        /// The page's meta description, meta keywords and title, lowercased. The three parts are
+        /// joined with no separator, so a search value can match across the end of one part and
+        /// the start of the next.
+        /// </summary>
+        internal static string MetaText(string html)
+        {
+            // The document is lowercased before parsing, so the XPath names and attribute values
+            // must be written in lowercase.
+            HtmlDocument document = LoadLowerCase(html);
+            string metaText = "";
+            HtmlNode description = document.DocumentNode.SelectSingleNode("//meta[@name='description']");
+            if (description != null)
+            {
+                metaText += description.Attributes["content"].Value;
+            }
+            HtmlNode keywords = document.DocumentNode.SelectSingleNode("//meta[@name='keywords']");
+            if (keywords != null)
+            {
+                metaText += keywords.Attributes["content"].Value;
+            }
+            HtmlNode title = document.DocumentNode.SelectSingleNode("//title");
+            if (title != null)
+            {
+                metaText += title.InnerHtml;
+            }
+            return metaText;
         }
 
         private static HtmlDocument LoadLowerCase(string html)
