@@ -19,7 +19,7 @@ namespace Website_Finder
         /// </summary>
         public static void LoadOffDiskIntoMemory()
         {
-            string FileName = AppDomain.CurrentDomain.BaseDirectory + "majestic_million.csv";
+            string FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "majestic_million.csv");
             HashSet<string> domains = new HashSet<string>();
 
             if (File.Exists(FileName))
