@@ -1145,6 +1145,8 @@ namespace Website_Finder
                 }
                 else
                 {
+                    // The body is kept, so that conditions on an error page's code can match it.
+                    result.html = HttpUtility.HtmlDecode(res.Content.ReadAsStringAsync().Result);
                     result.errorType = ((int)res.StatusCode).ToString();
                     result.httpCode = ((int)res.StatusCode).ToString();
                     result.error = true;
