@@ -46,7 +46,7 @@ GUIManager.DisableGUIForEndlessCrawl(_MainWindow) ;
 //Create object for locking while changing the crawl counters
 object GenericStatLockObject = new object ();
 // Shared by the workers, feeder and GUI task; written only under GenericStatLockObject.
-int DomainsToProcess = 0;
+int DomainsToProcess = SeedDomains.Length;
 int DomainsProcessed = 0;
 int DomainsCurrentlyCrawling = 0;
 //Add to log
@@ -111,8 +111,8 @@ while (true)
 {string NewDomainToProcess = "";
 CrawlingDataObject .ExternalWebsitesWeNeedToCrawl .TryTake (out NewDomainToProcess);
 DomainsToCrawl.Add (NewDomainToProcess );
-// Seeds aren't counted here, so the finish check below compares only found domains with all
-// processed ones.
+// DomainsToProcess starts at the seed count, so the finish check below compares every queued
+// domain with the processed ones.
 DomainsToProcess += 1;
 }
 catch
