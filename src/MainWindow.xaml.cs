@@ -194,14 +194,11 @@ using MahApps.Metro.Controls;
 
         private void EndlessCrawlStopCrawlButton_Click(object sender, RoutedEventArgs e)
         {
-            // The Stop handlers dereference the crawl field, which stays null until that crawl's
-            // Start has been clicked once.
             Logger.AddToActivityLog("Tasks stopped by user", "EndlessCrawl");
             // Logging is turned off globally, which also silences any other crawl still running.
             Logger.LoggerOn = false;
             EndlessCrawlStartCrawl.cts.Cancel();
-            // All three Stop handlers re-enable the GUI through the website list method.
-            GUIManager.EnableGUIForWebsiteListCrawl(this);
+            GUIManager.EnableGUIForEndlessCrawl(this);
         }
 
         private void showGeneralCrawlSettings(object sender, RoutedEventArgs e)
@@ -246,7 +243,7 @@ using MahApps.Metro.Controls;
             Logger.AddToActivityLog("Tasks stopped by user", "SearchQueryCrawl");
             Logger.LoggerOn = false;
             SearchQueryStartCrawl.cts.Cancel();
-            GUIManager.EnableGUIForWebsiteListCrawl(this);
+            GUIManager.EnableGUIForSearchQueryCrawl(this);
         }
 
      
