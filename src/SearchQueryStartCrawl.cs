@@ -65,7 +65,7 @@ namespace Website_Finder
 
             //save the last used crawl option for reloads
 
-            if (_MainWindow.WebsiteListCheckDomainHomepagesNotFullURLsCheckbox.IsChecked.Value)
+            if (_MainWindow.SearchQueryCheckDomainHomepagesNotFullURLsCheckbox.IsChecked.Value)
             {
                 Properties.Settings.Default.CheckDomainHompageNotURL = true;
                 Properties.Settings.Default.Save();
