@@ -396,10 +396,6 @@ namespace Website_Finder
                                   DomainsCurrentlyCrawling = DomainsCurrentlyCrawling - 1;
                               }
 
-                              lock (GenericStatLockObject)
-                              {
-                                  CrawlingDetailsObject.WebsiteCrawled = CrawlingDetailsObject.WebsiteCrawled + 1;
-                              }
 
 
 
