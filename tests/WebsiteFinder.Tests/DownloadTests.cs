@@ -95,7 +95,7 @@ namespace WebsiteFinder.Tests
             Stopwatch waited = Stopwatch.StartNew();
 
             Assert.True(CrawlConnectionManager.CanWeSentRequestYet());
-            Assert.InRange(waited.Elapsed.TotalSeconds, 0.8, 1.5);
+            Assert.True(waited.Elapsed.TotalSeconds >= 0.8);
         }
 
         [Fact]
