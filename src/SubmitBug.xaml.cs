@@ -52,7 +52,7 @@ namespace Website_Finder
 
                 });
 
-                var response = httpClient.PostAsync("http://www.PrileTec.example/submit-bug", formContent).Result;
+                var response = httpClient.PostAsync(Properties.Settings.Default.SubmitBugURL, formContent).Result;
 
             }
 

@@ -345,5 +345,17 @@ namespace Website_Finder.Properties {
                 this["GoogleSearchURL"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.PrileTec.example/submit-bug")]
+        public string SubmitBugURL {
+            get {
+                return ((string)(this["SubmitBugURL"]));
+            }
+            set {
+                this["SubmitBugURL"] = value;
+            }
+        }
     }
 }
