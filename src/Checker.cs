@@ -887,8 +887,8 @@ namespace Website_Finder
 
                 }
 
-                // Links without "../" are joined to the site root, not to the current page's
-                // folder. Only "../" links use the current page's path.
+                // Links without "../" that start with "/" are joined to the site root. The others
+                // are joined to the current page's folder, as "../" links are.
                 if (link.Contains("../") == false)
                 {
                     if (link.Length > 0 && link[0] == char.Parse("/"))
@@ -899,16 +899,16 @@ namespace Website_Finder
                     {
                         if (link[1] == char.Parse("/") && link[0] == char.Parse(".") && link.Length == 2)
                         {
-                            return websiteDomain;
+                            return new Uri(new Uri(currentURL), link).ToString();
                         }
                         else if (link[1] == char.Parse("/") && link[0] == char.Parse("."))
                         {
-                            return websiteDomain + "/" + link.Substring(2);
+                            return new Uri(new Uri(currentURL), link.Substring(2)).ToString();
                         }
                     }
 
 
-                    return websiteDomain + "/" + link;
+                    return new Uri(new Uri(currentURL), link).ToString();
                 }
                 else
                 {

@@ -17,11 +17,12 @@ namespace WebsiteFinder.Tests
         private static TestSite LinkedSite()
         {
             TestSite site = new TestSite();
-            site.Pages["/"] = "<a href=\"" + site.Root + "/a.html\">a</a> <a href=\"" + site.Root + "/b.html\">b</a> <a href=\"" + site.Root + "/c.html\">c</a>"
+            site.Pages["/"] = "<a href=\"" + site.Root + "/a.html\">a</a> <a href=\"" + site.Root + "/b.html\">b</a> <a href=\"" + site.Root + "/dir/c.html\">c</a>"
                 + " <a href=\"http://www.alpha-widgets.com/x\">x</a> <a href=\"https://www.youtube.com/watch\">v</a> <a href=\"/\">home</a>";
             site.Pages["/a.html"] = "<a href=\"" + site.Root + "/b.html\">b</a> <a href=\"http://shop.alpha-widgets.com/\">s</a> <a href=\"http://gamma.org/\">g</a>";
             site.Pages["/b.html"] = "<a href=\"http://beta-widgets.net/\">b</a>";
-            site.Pages["/c.html"] = "no links";
+            site.Pages["/dir/c.html"] = "<a href=\"d.html\">d</a>";
+            site.Pages["/dir/d.html"] = "<a href=\"http://delta.org/\">d</a>";
             return site;
         }
 
@@ -41,10 +42,10 @@ namespace WebsiteFinder.Tests
                 CrawlingDataObject data = new CrawlingDataObject();
                 CrawlingDetailsObject details = Crawl(site, data);
 
-                Assert.Equal(4, details.PagesCrawled);
+                Assert.Equal(5, details.PagesCrawled);
                 Assert.Equal(1, details.WebsiteCrawled);
                 // youtube.com is in the Majestic Million and EndlessCrawlSkipIfInMajesticMillion is on.
-                Assert.Equal(new[] { "alpha-widgets.com", "beta-widgets.net", "gamma.org" }, data.ExternalWebsitesWeNeedToCrawl.OrderBy(domain => domain).ToArray());
+                Assert.Equal(new[] { "alpha-widgets.com", "beta-widgets.net", "delta.org", "gamma.org" }, data.ExternalWebsitesWeNeedToCrawl.OrderBy(domain => domain).ToArray());
 
                 Website_Finder.Properties.Settings.Default.EndlessCrawlSkipIfInMajesticMillion = false;
                 CrawlingDataObject withTopDomains = new CrawlingDataObject();

@@ -17,7 +17,7 @@ namespace WebsiteFinder.Tests
 
             var links = Checker.findInternalUrls("http://www.site.com/dir/index.html", html, "www.site.com");
 
-            Assert.Equal(new[] { "http://www.site.com/about", "http://www.site.com/contact.html", "http://www.site.com/up/page" },
+            Assert.Equal(new[] { "http://www.site.com/about", "http://www.site.com/dir/contact.html", "http://www.site.com/up/page" },
                 links.Select(link => link.destinationURL).ToArray());
             Assert.All(links, link => Assert.Equal("http://www.site.com/dir/index.html", link.sourceURL));
             Assert.Empty(Checker.findInternalUrls("http://www.site.com/", null, "www.site.com"));
@@ -66,9 +66,9 @@ namespace WebsiteFinder.Tests
         }
 
         [Theory]
-        [InlineData("contact.html", "http://site.com/contact.html")]
-        [InlineData("./contact.html", "http://site.com/contact.html")]
-        [InlineData("./", "http://site.com")]
+        [InlineData("contact.html", "http://site.com/dir/sub/contact.html")]
+        [InlineData("./contact.html", "http://site.com/dir/sub/contact.html")]
+        [InlineData("./", "http://site.com/dir/sub/")]
         [InlineData("../up.html", "http://site.com/dir/up.html")]
         [InlineData("http://other.com/x", "http://other.com/x")]
         [InlineData("", null)]
