@@ -364,9 +364,9 @@ namespace Website_Finder
                         // A host is kept only if all of these hold. It is longer than 5
                         // characters. It does not contain the crawled host as a substring, which
                         // also drops that host's subdomains. It is not already in the list. It
-                        // ends in a known suffix. Note that duplicates are checked against the
-                        // full host before subdomains are stripped.
-                        if (tempurl2.Length > 5 && tempurl2.Contains(hostname.ToLower()) == false && listOfURLS.Contains(tempurl2) == false 
+                        // ends in a known suffix. Duplicates are checked against the host with its
+                        // subdomains stripped, as it is stored.
+                        if (tempurl2.Length > 5 && tempurl2.Contains(hostname.ToLower()) == false && listOfURLS.Contains(RemoveAnySubdomains(tempurl2)) == false 
                             && DoesDomainHaveValidTLD(tempurl2) == true )
                         {
                             // Reduces the host to its registrable name before storing it. For

@@ -32,8 +32,7 @@ namespace WebsiteFinder.Tests
 
             var domains = Checker.findExternalUrls("http://site.com/", html, "site.com");
 
-            // Repeats are dropped by full host, before subdomains are stripped.
-            Assert.Equal(new[] { "example.co.uk", "example.co.uk", "other.com" }, domains.ToArray());
+            Assert.Equal(new[] { "example.co.uk", "other.com" }, domains.ToArray());
             Assert.Empty(Checker.findExternalUrls("http://site.com/", null, "site.com"));
         }
 
