@@ -51,12 +51,14 @@ namespace Website_Finder
             }
             catch (Exception e)
             {
-                // Appends the raw response to a file in the working directory, for inspecting
-                // unexpected payloads. The file grows without limit.
-                System.IO.File.AppendAllText("GoDaddyJSON.txt", returndata);
+                wc.Dispose();
 
                 lock (CrawlingDetailsObject)
                 {
+                    // Appends the raw response to a file in the working directory, for inspecting
+                    // unexpected payloads. The file grows without limit. The lock keeps concurrent
+                    // checks from writing to it at once.
+                    System.IO.File.AppendAllText("GoDaddyJSON.txt", returndata);
                     CrawlingDetailsObject.RegistrarErrors++;
                 }
 
@@ -81,11 +83,11 @@ namespace Website_Finder
 
             string returndata = "No data in download" + Environment.NewLine;
 
-            // Returns the shortest known suffix, because it searches topLevelDomainsReversed. It
-            // can be null if no suffix matches.
+            // Returns the longest known suffix, with its leading dot. It can be null if no suffix
+            // matches.
             string tld = ExtractTLDFromDomain( domain);
 
-            string domainexcltld = domain.Replace(domain, "." + tld);
+            string domainexcltld = domain.Substring(0, domain.Length - tld.Length);
 
             try
             {
@@ -107,10 +109,11 @@ namespace Website_Finder
             }
             catch (Exception e)
             {
-                System.IO.File.AppendAllText("123regJSON.txt", returndata);
+                wc.Dispose();
 
                 lock (CrawlingDetailsObject)
                 {
+                    System.IO.File.AppendAllText("123regJSON.txt", returndata);
                     CrawlingDetailsObject.RegistrarErrors++;
                 }
                 return false;
@@ -516,9 +519,7 @@ namespace Website_Finder
 
         /// <summary>
         /// Holds the same entries as topLevelDomains in reverse order, so the shortest suffixes
-        /// come first. The EndsWith loops stop at the first hit, so
-        /// ExtractTLDFromDomain("shop.example.co.uk") returns ".uk", not ".co.uk".
-        /// DoesDomainHaveValidTLD gives the same yes or no whichever order is used.
+        /// come first. DoesDomainHaveValidTLD gives the same yes or no whichever order is used.
         /// </summary>
         public string[] topLevelDomainsReversed = { ".ac", ".id", ".hu", ".lk", ".lr", ".ls", ".lt", ".as", ".at", ".lu", ".lv", ".ly", ".au", ".ma", ".mc", ".md", ".me", ".mg", ".mh", ".mk", ".ml", ".mn", ".ht", ".mo", ".aw", ".ax", ".az", ".mp", ".mq", ".hr",
 ".mr",".ms",".ba",".mt",".mu",".mv",".mw",".hn",".bb",".hm",".mx",".my",".be",".bf",".na",".bg",".bh",".nc",".bi",".ne",".hk",".nf",".ng",".gy",
@@ -823,14 +824,14 @@ namespace Website_Finder
         }
 
         /// <summary>
-        /// Returns the shortest known suffix with its leading dot, for example ".uk" for
+        /// Returns the longest known suffix with its leading dot, for example ".co.uk" for
         /// "example.co.uk". Returns null when nothing matches or the input is null.
         /// </summary>
         public string ExtractTLDFromDomain(string source)
         {
             try
             {
-                foreach (string s in topLevelDomainsReversed)
+                foreach (string s in topLevelDomains)
                 {
                     if (source.ToLower().EndsWith(s))
                     {

@@ -46,6 +46,8 @@ namespace WebsiteFinder.Tests
             Assert.True(Checker.DoesDomainHaveValidTLD("Example.COM"));
             Assert.False(Checker.DoesDomainHaveValidTLD("example.notatld"));
             Assert.False(Checker.DoesDomainHaveValidTLD(null));
+
+            Assert.Equal(".co.uk", Checker.ExtractTLDFromDomain("shop.example.co.uk"));
         }
 
         [Theory]
