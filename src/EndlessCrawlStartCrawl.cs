@@ -65,9 +65,10 @@ bool WaitCompleted = false ;
 while (true)
 {
 string DomainToCheck = null;
-if (cts.Token.IsCancellationRequested == true)
+// Workers leave when the crawl is cancelled or has finished, so none is left polling an empty queue.
+if (cts.Token.IsCancellationRequested == true || EndOfCheck == true)
 {break;
-}//end if cancelled
+}//end if cancelled or finished
 //wait if the website Q was empty on the last iteration
 if (WaitCompleted == true)
 {Thread.Sleep (500);
@@ -129,7 +130,7 @@ if (cts.Token.IsCancellationRequested == true)
 //Sleep for a tenth of a second,during a busy crawl this will be called a lot so it keeps the loop from firing as much
 Thread.Sleep (100);
 }//End while
-// Signals the GUI task that crawling has ended; the workers themselves stop only on cancellation.
+// Signals the GUI task and the workers that crawling has ended.
 EndOfCheck = true;
 }, po.CancellationToken, TaskCreationOptions.LongRunning, TaskScheduler.Current);
 //End background continously checking domains task
