@@ -122,6 +122,7 @@ namespace Website_Finder
 
 
                 List<Task> CrawlTasks = new List<Task>();
+                int WorkersRunning = Website_Finder.Properties.Settings.Default.ConcurrentWebsitesToCrawl;
                 // Producer: sends the queries one after another, fetching result pages until there
                 // are no more results, an error occurs, the limit is reached or the run is
                 // cancelled.
@@ -178,26 +179,6 @@ namespace Website_Finder
 
                             totalAmountCrawled = totalAmountCrawled + ggle_Serps_Scrape.ListOfWebsites.Count; //increase the total amount we have crawled so we can abide by the total websites to crawl for each keyword
 
-                            // The per-query limit is only applied once at least 100 results have
-                            // been collected. For example, with AmountToLimitTo 30, the check
-                            // first fires after about 100 results, not 30.
-                            if (totalAmountCrawled >= 100)
-                            {
-                                if (Properties.Settings.Default.LimitResultsToCrawlPerSearchQuery == true)
-                                {
-                                    if (totalAmountCrawled >= Properties.Settings.Default.AmountToLimitTo)
-                                    {
-                                        Logger.AddToActivityLog("Hit results limit of " + Properties.Settings.Default.AmountToLimitTo + " for search term " + KeywordToCheck + " on page " + ggle_Serps_Scrape.PageResultCounter.ToString(), functionName: "SearchQueryCrawl");
-
-                                        // Marking the stop as early skips the end-of-query block
-                                        // and error counters below, so a query cut off by the
-                                        // limit is not also counted as blocked or as an error.
-                                        StoppedBeforeEnd = true;
-                                        break;
-                                    }
-                                }
-                            }
-
 
                             if (ggle_Serps_Scrape.ListOfWebsites.Count > 0)
                             {
@@ -250,6 +231,28 @@ namespace Website_Finder
                                     }
                                 }
 
+                            }
+
+                            // Checked after the page's sites are queued, so the page that reaches
+                            // the limit is still crawled. The per-query limit is only applied once
+                            // at least 100 results have been collected. For example, with
+                            // AmountToLimitTo 30, the check first fires after about 100 results,
+                            // not 30.
+                            if (totalAmountCrawled >= 100)
+                            {
+                                if (Properties.Settings.Default.LimitResultsToCrawlPerSearchQuery == true)
+                                {
+                                    if (totalAmountCrawled >= Properties.Settings.Default.AmountToLimitTo)
+                                    {
+                                        Logger.AddToActivityLog("Hit results limit of " + Properties.Settings.Default.AmountToLimitTo + " for search term " + KeywordToCheck + " on page " + ggle_Serps_Scrape.PageResultCounter.ToString(), functionName: "SearchQueryCrawl");
+
+                                        // Marking the stop as early skips the end-of-query block
+                                        // and error counters below, so a query cut off by the
+                                        // limit is not also counted as blocked or as an error.
+                                        StoppedBeforeEnd = true;
+                                        break;
+                                    }
+                                }
                             }
 
                         }
@@ -338,8 +341,16 @@ namespace Website_Finder
                               {
                                   if (WebsitesRemainingToCrawl.Count == 0 & EndOfSearches == true)
                                   {
-                                      //All task have finished
-                                      EndOfCheck = true;
+                                      // Only the last worker to leave marks the crawl complete, so
+                                      // an idle worker does not end it while others still crawl.
+                                      lock (GenericStatLockObject)
+                                      {
+                                          WorkersRunning = WorkersRunning - 1;
+                                          if (WorkersRunning == 0)
+                                          {
+                                              EndOfCheck = true;
+                                          }
+                                      }
                                       break;
                                   }
                                   else if (WebsitesRemainingToCrawl.Count == 0)
