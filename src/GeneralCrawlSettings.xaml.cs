@@ -22,8 +22,10 @@ namespace Website_Finder {
             ConcurrentThreadsPerWebsiteTextbox.Text = Properties.Settings.Default.ConcurrentThreadsPerWebsiteCrawl.ToString();
             CrawlerBlockThresholdTextbox.Text = Properties.Settings.Default.CrawlerBlockThreshold.ToString();
             // Setting this to true raises the Checked event once during loading, which the
-            // SkipInitalLoad flag absorbs.
+            // SkipInitalLoad flag absorbs. Loading is over after this line whether or not the
+            // event was raised, so the user's first tick is not taken for it.
             LimitPagesToCrawlPerWebsiteCheckbox.IsChecked = Properties.Settings.Default.CrawlerLimitPagesToCrawl;
+            SkipInitalLoad = true;
 
             ShowWebsiteBeingCrawledCheckbox.IsChecked = Properties.Settings.Default.RememberShowWebsiteBeingCrawled;
             WriteResultsIntoResultsTxtfile.IsChecked = Properties.Settings.Default.RememberWriteResultsIntoResultsTxtfile;
@@ -112,6 +114,7 @@ namespace Website_Finder {
 
             Properties.Settings.Default.RememberShowWebsiteBeingCrawled = ShowWebsiteBeingCrawledCheckbox.IsChecked.Value;
             Properties.Settings.Default.RememberWriteResultsIntoResultsTxtfile = WriteResultsIntoResultsTxtfile.IsChecked.Value;
+            Properties.Settings.Default.Save();
 
             Close(); // Finally, close the window.
         }
