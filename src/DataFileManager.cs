@@ -9,8 +9,8 @@ public static void SaveWhatToLookFor ()
 MainWindow w = Application.Current.MainWindow as MainWindow;
 try
 {File.WriteAllText (FileName,JsonConvert.SerializeObject (w.ConditionsToCheckFor));
-}catch
-{}}    public static void LoadWhatToLookFor ()
+}catch (Exception)
+{new Website_Finder.ShowErrors (new List <string > {"Sorry can't save what to search for"});}}    public static void LoadWhatToLookFor ()
 {string FileName =AppDomain.CurrentDomain.BaseDirectory + "whatToLookFor.bin";
 MainWindow w = Application.Current.MainWindow as MainWindow;
 // A missing file leaves the current list untouched; only a read or parse failure is reported.

@@ -37,8 +37,9 @@ namespace Website_Finder
 
         /// <summary>
         /// Posts the three text boxes as a URL-encoded form, with a fixed Application field.
-        /// Reading .Result blocks the UI thread until the reply arrives. The response status is not
-        /// checked, so the thank-you message appears whenever no exception is thrown.
+        /// Reading .Result blocks the UI thread until the reply arrives. The thank-you message
+        /// appears only when the server accepts the report; otherwise an error is shown and the
+        /// window stays open.
         /// </summary>
         private void SubmitBugClick(object sender, RoutedEventArgs e)
         {
@@ -52,8 +53,16 @@ namespace Website_Finder
 
                 });
 
-                var response = httpClient.PostAsync(Properties.Settings.Default.SubmitBugURL, formContent).Result;
-
+                try
+                {
+                    var response = httpClient.PostAsync(Properties.Settings.Default.SubmitBugURL, formContent).Result;
+                    response.EnsureSuccessStatusCode();
+                }
+                catch (System.Exception)
+                {
+                    new ShowErrors(new List<string> { "Sorry, the report could not be sent" });
+                    return;
+                }
             }
 
             MessageBox.Show("Thanks, I'll take a look!", "Report sent");
