@@ -202,13 +202,13 @@ namespace Website_Finder
                             //Check if we are being blocked by server
                             if (Result.CrawlerBlocked == true)
                             {
-                                // BlockCounter is shared by all workers without a lock; a single
-                                // unblocked result resets the run to zero.
-                                BlockCounter++;
+                                // BlockCounter is shared by all workers, so it is changed
+                                // atomically; a single unblocked result resets the run to zero.
+                                Interlocked.Increment(ref BlockCounter);
                             }
                             else
                             {
-                                BlockCounter = 0;
+                                Interlocked.Exchange(ref BlockCounter, 0);
                             }
 
 
