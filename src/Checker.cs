@@ -888,28 +888,11 @@ namespace Website_Finder
 
                 }
 
-                // Links without "../" that start with "/" are joined to the site root. The others
-                // are joined to the current page's folder, as "../" links are.
-                if (link.Contains("../") == false)
+                // Links without "../" that start with "/" are joined to the site root. The others,
+                // "../", "./" and plain page-relative links alike, are joined to the current page.
+                if (link.Contains("../") == false && link[0] == char.Parse("/"))
                 {
-                    if (link.Length > 0 && link[0] == char.Parse("/"))
-                    {
-                        return websiteDomain + link;
-                    }
-                    else if (link.Length > 1)
-                    {
-                        if (link[1] == char.Parse("/") && link[0] == char.Parse(".") && link.Length == 2)
-                        {
-                            return new Uri(new Uri(currentURL), link).ToString();
-                        }
-                        else if (link[1] == char.Parse("/") && link[0] == char.Parse("."))
-                        {
-                            return new Uri(new Uri(currentURL), link.Substring(2)).ToString();
-                        }
-                    }
-
-
-                    return new Uri(new Uri(currentURL), link).ToString();
+                    return websiteDomain + link;
                 }
                 else
                 {
