@@ -213,7 +213,7 @@ namespace Website_Finder
 
 
 
-                    string url2 = null;
+                    string resolvedUrl = null;
                     url = url.Trim();
                     // A bare "/" is skipped. It only points back at the site root, which is
                     // assumed to be crawled already.
@@ -248,24 +248,24 @@ namespace Website_Finder
                             catch (Exception e)
                             {
 
-                                url2 = makeSureLinkIsCrawlable(currentURL, url, hostname, HostWWW);
+                                resolvedUrl = makeSureLinkIsCrawlable(currentURL, url, hostname, HostWWW);
                             }
 
 
-                            // url2 is only set when the link could not be parsed as an absolute
-                            // URI above, that is, when it is relative. Absolute links are fully
-                            // handled in the first try.
-                            if (url2 != null)
+                            // resolvedUrl is only set when the link could not be parsed as an
+                            // absolute URI above, that is, when it is relative. Absolute links are
+                            // fully handled in the first try.
+                            if (resolvedUrl != null)
                             {
                                 try
                                 {
-                                    Uri uri = new Uri(url2);
+                                    Uri uri = new Uri(resolvedUrl);
 
-                                    if (isItAHtmlFile(url2) && uri.Host == hostWeAreCrawling)
+                                    if (isItAHtmlFile(resolvedUrl) && uri.Host == hostWeAreCrawling)
                                     {
                                         LinkObject l = new LinkObject();
 
-                                        l.destinationURL = url2;
+                                        l.destinationURL = resolvedUrl;
                                         l.sourceURL = currentURL;
 
                                         listOfLinks.Add(l);
@@ -335,25 +335,25 @@ namespace Website_Finder
 
                     // Lowercased before any test, so the suffix comparison in RemoveAnySubdomains,
                     // which is case-sensitive, sees lowercase input.
-                    string url2 = m.Groups[1].ToString().ToLower();
+                    string url = m.Groups[1].ToString().ToLower();
                     m = m.NextMatch();
-                    url2 = url2.Trim();
+                    url = url.Trim();
 
-                    if (url2.StartsWith("//"))
+                    if (url.StartsWith("//"))
                     {
-                        url2 = url2.Replace("//", "http://");
+                        url = url.Replace("//", "http://");
                     }
 
                     // Only absolute http and https links are considered here. Relative links
                     // cannot point off-site, and schemes such as mailto are dropped.
-                    if (url2.StartsWith("http"))
+                    if (url.StartsWith("http"))
                     {
-                        string tempurl2 = "";
+                        string host = "";
 
                         try
                         {
-                            Uri uri = new Uri(url2);
-                            tempurl2 = uri.Host;
+                            Uri uri = new Uri(url);
+                            host = uri.Host;
                         }
                         catch
                         {
@@ -369,14 +369,14 @@ namespace Website_Finder
                         // also drops that host's subdomains. It is not already in the list. It
                         // ends in a known suffix. Duplicates are checked against the host with its
                         // subdomains stripped, as it is stored.
-                        if (tempurl2.Length > 5 && tempurl2.Contains(hostname.ToLower()) == false && listOfURLS.Contains(RemoveAnySubdomains(tempurl2)) == false 
-                            && DoesDomainHaveValidTLD(tempurl2) == true )
+                        if (host.Length > 5 && host.Contains(hostname.ToLower()) == false && listOfURLS.Contains(RemoveAnySubdomains(host)) == false 
+                            && DoesDomainHaveValidTLD(host) == true )
                         {
                             // Reduces the host to its registrable name before storing it. For
                             // example, "blog.example.co.uk" becomes "example.co.uk", which is the
                             // name the registrar checks are asked about.
-                            tempurl2 = RemoveAnySubdomains(tempurl2);
-                            listOfURLS.Add(tempurl2.ToLower());
+                            host = RemoveAnySubdomains(host);
+                            listOfURLS.Add(host.ToLower());
                         }
                     }
                 }
@@ -682,15 +682,15 @@ namespace Website_Finder
         /// Memo tables for the two subdomain-stripping methods, keyed by the exact input string.
         /// They only ever grow, and they are plain Dictionary objects with no locking.
         /// </summary>
-        Dictionary<string, string> InternalLinkCache = new Dictionary<string, string>();
-        Dictionary<string, string> ExternalLinkCache = new Dictionary<string, string>();
+        Dictionary<string, string> RemoveTLDandAnySubdomainsCache = new Dictionary<string, string>();
+        Dictionary<string, string> RemoveAnySubdomainsCache = new Dictionary<string, string>();
 
 
         public string RemoveAnySubdomains(string source)
         {
-            if (ExternalLinkCache.ContainsKey(source))
+            if (RemoveAnySubdomainsCache.ContainsKey(source))
             {
-                return ExternalLinkCache[source];
+                return RemoveAnySubdomainsCache[source];
             }
 
 
@@ -710,7 +710,7 @@ namespace Website_Finder
 
                         // Add throws if the key is already present. That exception is caught below
                         // and the input is returned unstripped.
-                        ExternalLinkCache.Add(source, subdomains[subdomains.Length - 1] + s);
+                        RemoveAnySubdomainsCache.Add(source, subdomains[subdomains.Length - 1] + s);
 
                         return (subdomains[subdomains.Length - 1] + s);
                     }
@@ -763,16 +763,16 @@ namespace Website_Finder
 
         public string RemoveTLDandAnySubdomains(string source)
         {
-            if (InternalLinkCache.ContainsKey(source))
+            if (RemoveTLDandAnySubdomainsCache.ContainsKey(source))
             {
-                return InternalLinkCache[source];
+                return RemoveTLDandAnySubdomainsCache[source];
             }
 
             try
             {
                 // An empty string throws IndexOutOfRangeException here. That is caught and the
                 // empty string is returned.
-                if (source[source.Length - 1] == char.Parse("/"))
+                if (source[source.Length - 1] == '/')
                 {
                     source = source.Remove(source.Length - 1);
                 }
@@ -785,7 +785,7 @@ namespace Website_Finder
                         // The cache key is the string with its slash already removed. A later call
                         // with "example.com/" therefore misses the cache and is recomputed, giving
                         // the same answer.
-                        InternalLinkCache[source] = subdomains[subdomains.Length - 1];
+                        RemoveTLDandAnySubdomainsCache[source] = subdomains[subdomains.Length - 1];
                         return (subdomains[subdomains.Length - 1]);
                     }
                 }
@@ -876,9 +876,9 @@ namespace Website_Finder
                 try
                 {
                     // Already-absolute links with a host are returned as they are.
-                    Uri relivedUri = new Uri(link);
+                    Uri linkUri = new Uri(link);
 
-                    if (relivedUri.Host.Length > 0)
+                    if (linkUri.Host.Length > 0)
                     {
                         return link;
                     }
@@ -890,7 +890,7 @@ namespace Website_Finder
 
                 // Links without "../" that start with "/" are joined to the site root. The others,
                 // "../", "./" and plain page-relative links alike, are joined to the current page.
-                if (link.Contains("../") == false && link[0] == char.Parse("/"))
+                if (link.Contains("../") == false && link[0] == '/')
                 {
                     return websiteDomain + link;
                 }
@@ -1020,12 +1020,12 @@ namespace Website_Finder
 
                 // Takes the text after the last dot of the last segment. For example, "Photo.JPG"
                 // gives "jpg" and "archive.tar.gz" gives "gz".
-                string html = urlEnding.Split(".".ToCharArray()).Last().ToLower();
+                string extension = urlEnding.Split(".".ToCharArray()).Last();
 
                 if (new string[] { "aiff", "arj", "asf", "asx", "au", "avi", "bmp", "cab", "cdf", "cdr", "cfm", "class", "cmx", "css", "csv", "dll", "doc", "exe", "gif", "gz", "gzip", "hqx", "htx", "idc", "img", "jar", "java", "jpeg", "js",
   "la", "lma", "midi", "vrml",
 "wav", "xml", "xbm", "tif", "wri", "wrl", "tiff", "txt", "qt", "tga",  "mp2", "rtf", "mp3", "rm",   "pcx", "reg", "pdf", "ram", "ra", "ps", "ppm", "pov", "png", "mpeg", "mpg",  "mov", "mid", "jpg", "au", "bin", "doc", "exe", "gif", "gz", "hqx",  "image", "jpg", "jpeg", "jfif",  "mpg",
-   "mpeg", "mov", "qt",  "movie", "moov", "pdf", "ps", "sit", "sea", "tar", "tiff", "tif", "txt", "uu", "uue", "wav", "z", "zip", "7zip", "rar", "ico", "fav" }.Contains(html))
+   "mpeg", "mov", "qt",  "movie", "moov", "pdf", "ps", "sit", "sea", "tar", "tiff", "tif", "txt", "uu", "uue", "wav", "z", "zip", "7zip", "rar", "ico", "fav" }.Contains(extension))
                 {
                     return false;
                 }
@@ -1093,10 +1093,10 @@ namespace Website_Finder
                 {
                     result.directedTo = res.RequestMessage.RequestUri.ToString();
 
-                    Uri req1 = new Uri(result.directedTo);
-                    Uri req2 = new Uri(websiteURL);
+                    Uri finalUri = new Uri(result.directedTo);
+                    Uri requestedUri = new Uri(websiteURL);
 
-                    if (req2.Host != req1.Host && RemoveAnySubdomains(req2.Host) != RemoveAnySubdomains(req1.Host))
+                    if (requestedUri.Host != finalUri.Host && RemoveAnySubdomains(requestedUri.Host) != RemoveAnySubdomains(finalUri.Host))
                     {
                         result.errorType = "redirected out of crawled domain";
                         result.error = true;
