@@ -23,22 +23,14 @@ namespace Website_Finder
         /// </summary>
         public MozStatsObjectBulk GetStatsForUrlsBatchRequest(List<string> websites)
         {
-            List<string> validWebsiteList = new List<string>();
-
-            foreach(string website in websites)
-            {
-                validWebsiteList.Add(website);
-            }
-
-            string stringifiedJson = JsonConvert.SerializeObject(validWebsiteList);
-            MozChecker mozApiInfo = new MozChecker();
+            string stringifiedJson = JsonConvert.SerializeObject(websites);
             // Expires is Unix seconds plus 300. For example, 1,000,000 now gives 1,000,300. The
             // signature covers this exact value, so the URL and the signature must use the same
             // number.
             int intExpires = (int)DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1)).TotalSeconds + 300; ///// QUERY request URL is only valid for 5 mins from generation time
-            string strSignature = mozApiInfo.CreateHashSignature(Properties.Settings.Default.MozAccessID.ToString(), Properties.Settings.Default.MozSecretKey.ToString(), intExpires.ToString());
+            string strSignature = CreateHashSignature(Properties.Settings.Default.MozAccessID, Properties.Settings.Default.MozSecretKey, intExpires.ToString());
             string cols = "103079231520"; //bit flags of the metrics requested from the Moz API
-            string url = "http://lsapi.seomoz.com/linkscape/url-metrics/?Cols=" + cols + "&AccessID=" + Properties.Settings.Default.MozAccessID.ToString() + "&Expires=" + intExpires.ToString() + "&Signature=" + strSignature;
+            string url = "http://lsapi.seomoz.com/linkscape/url-metrics/?Cols=" + cols + "&AccessID=" + Properties.Settings.Default.MozAccessID + "&Expires=" + intExpires.ToString() + "&Signature=" + strSignature;
            
             dynamic api_response = null;
             try
@@ -112,19 +104,15 @@ namespace Website_Finder
             // only "\n" even where Environment.NewLine is "\r\n".
             string StringToSign = strMozAccessId + Environment.NewLine.Replace("\r", "") + strTimeStamp;
 
-            byte[] signature = Encoding.ASCII.GetBytes(StringToSign);
+            byte[] bytesToSign = Encoding.ASCII.GetBytes(StringToSign);
 
             using (HMACSHA1 hmac = new HMACSHA1(Encoding.UTF8.GetBytes(strMozSecretKey), true))
             {
-                byte[] rawHmac = hmac.ComputeHash(signature);
-
-                string strSignature3 = System.Convert.ToBase64String(rawHmac).ToString();
+                byte[] rawHmac = hmac.ComputeHash(bytesToSign);
 
                 // Base64 output can contain '+', '/' and '=', which must be URL-encoded before
                 // going into the query string.
-                string ldsdf = HttpUtility.UrlEncode(strSignature3);
-
-                return ldsdf;
+                return HttpUtility.UrlEncode(System.Convert.ToBase64String(rawHmac));
             }
         }
     }
