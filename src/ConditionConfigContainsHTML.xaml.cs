@@ -30,7 +30,7 @@ namespace Website_Finder
             // An empty box blocks adding; whitespace alone still passes.
             if (this.HTMLToCheckfor.Text.Length == 0)
             {
-                ShowErrors ThisWindow = new ShowErrors(new List<string> { "Please enter the HTML to check for" });
+                new ShowErrors(new List<string> { "Please enter the HTML to check for" });
                 return;
             }
 
@@ -38,7 +38,7 @@ namespace Website_Finder
             // lets it through.
             if (this.HTMLToCheckfor.Text == "&lt;a href='test.php'&gt;test&lt;/a&gt;")
             {
-                ShowErrors ThisWindow = new ShowErrors(new List<string> { "You have entered the default HTML" });
+                new ShowErrors(new List<string> { "You have entered the default HTML" });
                 return;
             }
 

@@ -29,14 +29,14 @@ namespace Website_Finder
         {
             if (this.TextCheckfor.Text.Length == 0)
             {
-                ShowErrors ThisWindow = new ShowErrors(new List<string> { "Please enter domain to check for" });
+                new ShowErrors(new List<string> { "Please enter domain to check for" });
                 return;
             }
 
             // Rejects the placeholder domain by exact, case-sensitive match.
             if (this.TextCheckfor.Text == "example.com")
             {
-                ShowErrors ThisWindow = new ShowErrors(new List<string> { "You have entered the default value" });
+                new ShowErrors(new List<string> { "You have entered the default value" });
                 return;
             }
 

@@ -29,7 +29,7 @@ namespace Website_Finder
         {
             if (this.PageLoadtime.Text.Length == 0)
             {
-                ShowErrors ThisWindow = new ShowErrors(new List<string> { "Please enter number of seconds" });
+                new ShowErrors(new List<string> { "Please enter number of seconds" });
                 return;
             }
 
@@ -40,7 +40,7 @@ namespace Website_Finder
                 double.Parse(this.PageLoadtime.Text);    
             } catch
             {
-                ShowErrors ThisWindow = new ShowErrors(new List<string> { "Please enter number of seconds, e.g 4.2 or 3" });
+                new ShowErrors(new List<string> { "Please enter number of seconds, e.g 4.2 or 3" });
                 return;
             }
             

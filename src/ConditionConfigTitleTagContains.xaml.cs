@@ -29,14 +29,14 @@ namespace Website_Finder
         {
             if (this.TextCheckfor.Text.Length == 0)
             {
-                ShowErrors ThisWindow = new ShowErrors(new List<string> { "Please enter title tag text to check for" });
+                new ShowErrors(new List<string> { "Please enter title tag text to check for" });
                 return;
             }
 
             // Rejects the placeholder text by exact, case-sensitive match.
             if (this.TextCheckfor.Text == "replace this text")
             {
-                ShowErrors ThisWindow = new ShowErrors(new List<string> { "You have entered the default value" });
+                new ShowErrors(new List<string> { "You have entered the default value" });
                 return;
             }
 

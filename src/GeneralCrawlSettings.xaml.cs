@@ -71,8 +71,8 @@ namespace Website_Finder {
             try {
                 // The block threshold is checked only after the page limit, so a bad page count is
                 // reported first.
-                var limitToCrawl = int.Parse(CrawlerBlockThresholdTextbox.Text);
-                Properties.Settings.Default.CrawlerBlockThreshold = limitToCrawl;
+                var blockThreshold = int.Parse(CrawlerBlockThresholdTextbox.Text);
+                Properties.Settings.Default.CrawlerBlockThreshold = blockThreshold;
                 Properties.Settings.Default.Save();
             } catch (Exception) {
                 errors.Add("Please enter a valid crawler block threshold");
