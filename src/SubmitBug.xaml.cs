@@ -13,19 +13,17 @@ namespace Website_Finder
     /// </summary>
     public partial class SubmitBug : MetroWindow
     {
-        public object _mainWindow = null;
+        public MainWindow _mainWindow = null;
 
 
         /// <summary>
-        /// Accepts any window object. The dynamic cast resolves the GetWindow overload at run time,
-        /// so passing something that is not a DependencyObject fails here. The dialog is shown
-        /// modally.
+        /// The dialog is shown modally.
         /// </summary>
-        public SubmitBug(object mainWindow)
+        public SubmitBug(MainWindow mainWindow)
         {
             InitializeComponent();
             _mainWindow = mainWindow;
-            this.Owner = Window.GetWindow((dynamic)mainWindow);
+            this.Owner = Window.GetWindow(mainWindow);
             this.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             this.ShowDialog();
         }
