@@ -101,15 +101,15 @@ namespace Website_Finder
             try
             {
                 //This is where all URLs we know about will be stored and we an keep checking against to determine if we have already checked a URL.
-                var URlsWeKnownAbout = new ConcurrentBag<string>();
+                var URLsWeKnowAbout = new ConcurrentBag<string>();
 
                 if (!DomainToCrawl.ToLower().StartsWith("http://") && !DomainToCrawl.ToLower().StartsWith("https://"))
                 {
                     DomainToCrawl = "http://" + DomainToCrawl;
                 }
                 //Strip down of full URL beginning
-                Uri DomianHostURI = new Uri(DomainToCrawl);
-                var DomainHost = DomianHostURI.Host;
+                Uri DomainHostURI = new Uri(DomainToCrawl);
+                var DomainHost = DomainHostURI.Host;
 
 
                 //Initializations
@@ -221,9 +221,9 @@ namespace Website_Finder
                                 {
                                     // Contains followed by Add on the bag is not atomic, so two
                                     // workers can both queue the same URL.
-                                    if (!URlsWeKnownAbout.Contains(destourl.destinationURL)) //Sanity check
+                                    if (!URLsWeKnowAbout.Contains(destourl.destinationURL)) //Sanity check
                                     {
-                                        URlsWeKnownAbout.Add(destourl.destinationURL);
+                                        URLsWeKnowAbout.Add(destourl.destinationURL);
                                         lock (UrlsToProcessLockObject)
                                             UrlsToProcess++;
 

@@ -56,7 +56,7 @@ namespace Website_Finder
 
 
             // Stops before any settings change or task start when no queries are entered.
-            if (!InputChecker.CheckSearchQueriesAreEntered(_MainWindow.SearchQueryCrawlQueryTextbox.Text) == true)
+            if (!InputChecker.CheckSearchQueriesAreEntered(_MainWindow.SearchQueryCrawlQueryTextbox.Text))
             {
 
                 new ShowErrors(new List<string>() { "Please enter your Google search queries to crawl from" });

@@ -109,7 +109,7 @@ Properties.Settings.Default.CheckDomainHompageNotURL = true;
                         {
 
                             HomePageChecker HomePageChecker = new HomePageChecker();
-                            var TaskRunnerObject = new DomainCrawler();
+                            var DomainSpider = new DomainCrawler();
 
                             if (Properties.Settings.Default.CheckDomainHompageNotURL == true)
                             {
@@ -117,11 +117,11 @@ Properties.Settings.Default.CheckDomainHompageNotURL = true;
                                  // URL, so the trimmed form is what goes into results.txt and the
                                  // grid.
                                  WebsiteToCrawl =HomePageChecker.TrimToHost(WebsiteToCrawl);
-                                TaskRunnerObject.StartCrawlOfDomain(WebsiteToCrawl, this.CrawlingDetailsObject, this.CrawlingDataObject, po.CancellationToken,WebsiteToCrawl);
+                                DomainSpider.StartCrawlOfDomain(WebsiteToCrawl, this.CrawlingDetailsObject, this.CrawlingDataObject, po.CancellationToken,WebsiteToCrawl);
                             }
                             else
                             {
-                                TaskRunnerObject.StartCrawlOfDomain(WebsiteToCrawl, this.CrawlingDetailsObject, this.CrawlingDataObject, po.CancellationToken); 
+                                DomainSpider.StartCrawlOfDomain(WebsiteToCrawl, this.CrawlingDetailsObject, this.CrawlingDataObject, po.CancellationToken); 
                             }
                             // Both counters are read by the display task under the same lock, so
                             // each update and its display stay consistent.
@@ -129,7 +129,6 @@ Properties.Settings.Default.CheckDomainHompageNotURL = true;
                                 this.WebsitesToCrawl--;
                             lock (GeneralLockingObject)
                                 this.WebsitesCrawled++;
-                            TaskRunnerObject = null;
                         });
                     }
                     catch (OperationCanceledException e)
